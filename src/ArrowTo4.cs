@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class ArrowTo4 : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow {
+	
+	public UnitTag TagUnit { get { return UnitTag.ArrowTo4; } }
+	bool _show;
+	bool _unitActive;
+	Vector3 _startLocalScale;
+	
+	void Awake() {
+		useGUILayout = false;
+	}
+	
+	void Start() {
+		Transform _transform = transform;
+		_transform.position = new Vector3(Mathf.RoundToInt(_transform.position.x), _transform.position.y, Mathf.RoundToInt(_transform.position.z));
+		_startLocalScale = _transform.localScale;
+		Map.instance.AddData(Mathf.RoundToInt(_transform.position.x), Mathf.RoundToInt(_transform.position.z), this);
+	}
+	
+	public void UnitAction(MonoBehaviour _mb) {
+		Character character = _mb as Character;
+		if (character != null && UnitActive) {
+			MoveTo moveTo = MoveTo.zero;
+			if (character.Direction == MoveTo.down) moveTo = MoveTo.up;
+			if (character.Direction == MoveTo.up) moveTo = MoveTo.down;
+			if (character.Direction == MoveTo.left) moveTo = MoveTo.right;
+			if (character.Direction == MoveTo.right) moveTo = MoveTo.left;
+			if (moveTo != MoveTo.zero && character.Direction != moveTo) {
+				if (!MapFence.FenceIs(character.RetX, character.RetZ, moveTo)) {
+					character.Direction = moveTo;
+				}
+			}
+		}
+	}
+	
+	// IUnit
+	public GameObject Go { get { return gameObject; } }
+	// IUnit
+	public bool UnitActive { 
+		get { return _unitActive; } 
+		set { 
+			_unitActive = value; 
+		} 
+	}
+	
+	// IUnitMapShow
+	public ShowFxTip GetFxTip { get { return ShowFxTip.Scale; } }
+	public ShowFxLayer GetFxLayer { get { return ShowFxLayer.FloorFance; }}
+	public bool Show { 
+		get { return _show; } 
+		set { 
+			_show = value; 
+			renderer.enabled = value; 
+		} 
+	}
+	public bool NoRemoveShowList { get { return true; } }
+	public Vector3 StartLocalScale { get { return _startLocalScale; } }
+	
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public interface IBlaster 
+{
+	void BlasterContact();
+	
+	bool TargetBlaster
+	{
+		set;
+		get;
+	}
+}

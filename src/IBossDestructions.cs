@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public interface IBossDestructions 
+{
+	void Destruction();
+	
+	Transform TransformUnit
+	{
+		get;
+	}
+}

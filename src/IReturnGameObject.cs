@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface IReturnGameObject 
+{
+	GameObject ReturnGameObject
+	{
+		get;
+	}
+}

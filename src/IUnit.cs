@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public interface IUnit 
+{
+	UnitTag TagUnit
+	{
+		get;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+interface IUnitAction : IUnit
+{
+	void UnitAction(MonoBehaviour _mb);
+}

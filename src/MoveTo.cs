@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum MoveTo
+{
+	up, right, down, left, zero
+}
