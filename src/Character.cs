@@ -149,7 +149,7 @@ public abstract class Character : Moving, IBlaster {
                 if (Direction == MoveTo.left && RetXf <= m.RetXf) {
                     StepBack ();
                 }
-                if (Direction == MoveTo.forward && RetZf >= m.RetZf) {
+                if (Direction == MoveTo.up && RetZf >= m.RetZf) {
                     StepBack ();
                 }
                 if (Direction == MoveTo.right  && RetXf >= m.RetXf) {
@@ -172,7 +172,7 @@ public abstract class Character : Moving, IBlaster {
             Immortality = true;
             gameObject.AddComponent <Rigidbody> ();
             DropingTurn ();
-            if (Direction == MoveTo.forward){ gameObject.rigidbody.AddForce (new Vector3(0, 0, -70)); }
+            if (Direction == MoveTo.up){ gameObject.rigidbody.AddForce (new Vector3(0, 0, -70)); }
             if (Direction == MoveTo.down){ gameObject.rigidbody.AddForce (new Vector3 (0,0,70));  }
             if (Direction == MoveTo.right){ gameObject.rigidbody.AddForce (new Vector3 (-70,0,0)); }
             if (Direction == MoveTo.left){ gameObject.rigidbody.AddForce (new Vector3 (70,0,0)); }

@@ -222,6 +222,7 @@ public class MapBlock : MonoBehaviour  {
 			if(layer == ShowFxLayer.End){//最大层
 				animShow = false;
 				scaleFx = (int)MAX_STEP * 6;
+				ActivateMove();
 			}
 		}
 	}//AnimationShow
@@ -350,5 +351,11 @@ public class MapBlock : MonoBehaviour  {
 		
 		animShow = false;
 		scaleFx = (int)MAX_STEP * 6;
+		ActivateMove();
+	}
+	
+	//the characters on this block start walking once its tiles are shown
+	void ActivateMove(){
+		foreach(Character c in GetComponentsInChildren<Character>()){ c.ActivateMove(); }
 	}
 }//MapBlock
