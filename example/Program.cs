@@ -34,13 +34,14 @@ namespace Host
 		static readonly StringBuilder output = new StringBuilder();
 		static readonly Dictionary<string, int> arguments = new Dictionary<string, int> { { "wait", 1 }, { "click", 1 }, { "down", 1 }, { "mouse", 2 }, { "up", 0 }, { "cell", 2 }, { "drag", 4 }, { "key", 1 }, { "type", 1 }, { "show", 0 } };
 
-		// Loads the first scene and runs it until a scene after the logo has faded in; returns what it printed and `show`.
+		// Loads the first scene and runs it until its first logo picture, or else the scene after it, has faded in;
+		// returns what it printed and `show`.
 		public static string Start()
 		{
 			return Capture(() =>
 			{
 				Player.LoadScene("Logo");
-				for (int i = 0; i < 3000 && (Application.loadedLevelName == "Logo" || Application.loadedLevelName == "Loading" || ControllerScenes.AlphaPlaying); i++) Player.Frame();
+				for (int i = 0; i < 3000 && (Application.loadedLevelName == "Logo" && Find("Logo").renderer.material.mainTexture == null || Application.loadedLevelName == "Loading" || ControllerScenes.AlphaPlaying); i++) Player.Frame();
 				output.Append(Show());
 			});
 		}
@@ -74,13 +75,17 @@ namespace Host
 			});
 		}
 
-		// The scene, the music and its volume, every visible object by name with its text, and the GUI labels.
+		// The scene, the music and its volume, the sounds since the last show, the screen, every visible object by name
+		// with its text (and picture), and the GUI labels.
 		public static string Show()
 		{
 			StringBuilder s = new StringBuilder("scene " + Application.loadedLevelName + "\n");
 			GameObject music = Player.Objects.FirstOrDefault(g => g.GetComponent<Music>() != null);
 			AudioSource a = music != null ? music.audio : null;
 			s.AppendLine(a != null && a.clip != null && a.isPlaying ? "music " + a.clip.name + " volume " + a.volume.ToString("0.00", CultureInfo.InvariantCulture) : "music none");
+			GameObject sound = Player.Objects.FirstOrDefault(g => g.GetComponent<Sound>() != null);
+			if (sound != null) { foreach (AudioClip c in sound.audio.oneShots) s.AppendLine("sound " + c.name); sound.audio.oneShots.Clear(); }
+			s.AppendLine("screen " + Screen.width + "x" + Screen.height + (Screen.fullScreen ? " full screen" : " window"));
 			HashSet<Transform> rows = new HashSet<Transform>();
 			foreach (GameObject g in Player.Objects.Where(Visible))
 			{
@@ -95,6 +100,8 @@ namespace Host
 				if (t != null) s.Append(" " + t.text);
 				MeshFilter f = g.GetComponent<MeshFilter>();
 				if (f != null && f.mesh != null && !string.IsNullOrEmpty(f.mesh.name)) s.Append(" " + f.mesh.name);
+				Material m = g.renderer.material;
+				if (m != null && m.mainTexture != null) s.Append(" " + m.mainTexture.name);
 				if (g.GetComponent<Moving>() != null) s.Append(" at " + Mathf.RoundToInt(g.transform.position.x) + "," + Mathf.RoundToInt(g.transform.position.z));
 				PanelButtonScroll sc = g.GetComponent<PanelButtonScroll>();
 				if (sc != null) s.Append(" " + sc.GetScrollLevel.ToString("0.00", CultureInfo.InvariantCulture) + " at x " + Mathf.RoundToInt(Camera.main.WorldToScreenPoint(g.transform.position).x));
