@@ -118,7 +118,7 @@ public class TeleportOne : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow
 	{
 		set
 		{
-			ParticleRenderer[] particles 		= _transformTeleport.GetComponentsInChildren<ParticleRenderer>();
+			ParticleRenderer[] particles 		= teleportGo.GetComponentsInChildren<ParticleRenderer>();
 			
 			foreach(ParticleRenderer part in particles)
 			{
