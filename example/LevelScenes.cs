@@ -85,7 +85,7 @@ namespace Host
 		// A level scene without units: what every scene holds (Build.Common), the camera over the board, the level
 		// controllers with their HUD (its buttons at the top of the screen, where the mouse's ray passes beyond the
 		// board), a background, and a MapBlock shown from the start with Floor tiles on cells 0..width-1 x 0..depth-1.
-		// `set` sets the ControllerLevel fields. Returns the MapBlock, the parent for units.
+		// `set` sets the ControllerLevel fields (hideGUI hides the score too). Returns the MapBlock, the parent for units.
 		public static Transform Board(int width, int depth, Action<ControllerLevel> set = null)
 		{
 			GameObject cam = Build.Common();
@@ -99,7 +99,7 @@ namespace Host
 				typeof(ControllerObjectLoad).GetField(p.Key, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase).SetValue(load, p.Value);
 
 			GameObject lv = Build.Obj("Level");
-			Build.Add(lv, set);
+			ControllerLevel level = Build.Add(lv, set);
 			lv.AddComponent<ControllerMouse>();
 			lv.AddComponent<MyCollision>();
 			Build.Add<ControllerArrows>(lv, a =>
@@ -108,7 +108,7 @@ namespace Host
 				a.my3DGuiNumberArrow.gameObject.AddComponent<MeshRenderer>().material = Build.Mat("Arrows");
 			});
 			Build.Number("Time", c, 3, new Vector3(0, 1.2f, 3)).gameObject.AddComponent<ControllerTime>();
-			Build.Add<ControllerScores>(lv, s => { s.guiScore = Build.Line("Score", c, new Vector3(-1.6f, 1.2f, 3)); s.guiScoreHit = Build.Line("ScoreHit", c, new Vector3(-1.6f, 1, 3)); });
+			Build.Add<ControllerScores>(lv, s => { s.guiScore = Build.Line("Score", c, new Vector3(-1.6f, 1.2f, 3)); s.guiScoreHit = Build.Line("ScoreHit", c, new Vector3(-1.6f, 1, 3)); s.hide = level.hideGUI; });
 			Build.Add<PanelsController>(lv, p =>
 			{
 				p.ButtonPauseInGame = Build.Button<PanelButton>("Pause", c, 0, new Vector3(1.6f, 1.2f, 3));

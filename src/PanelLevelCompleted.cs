@@ -84,11 +84,11 @@ public class PanelLevelCompleted : PanelInGame
 		{
 			num = 61;
 		}
-		if (level < 40)
+		if (level <= 40)
 		{
 			num = 40;
 		}
-		if (level < 20)
+		if (level <= 20)
 		{
 			num = 20;
 		}
@@ -160,6 +160,7 @@ public class PanelLevelCompleted : PanelInGame
 		}
 		this.ShowingLevelRating();
 		this.DoShaking();
+		this.Scores();
 	}
 
 	private void Scores()
