@@ -15,7 +15,7 @@ namespace UnityEngine
 			get
 			{
 				foreach (GameObject g in Player.live)
-					if (g.tag == "MainCamera" && g.active && g.camera != null && g.camera.enabled) return g.camera;
+					if (g.tag == "MainCamera" && g.camera != null && g.camera.enabled) return g.camera;
 				return null;
 			}
 		}
@@ -94,12 +94,12 @@ namespace UnityEngine
 	}
 
 	public class Texture : Object { }
-	public sealed class Texture2D : Texture { public Texture2D(int width, int height) { } }
+	public sealed class Texture2D : Texture { internal byte[] data; }
 	public sealed class Mesh : Object { }
 	public sealed class MeshFilter : Component { public Mesh mesh; }
 	public sealed class TextMesh : Component { public string text = ""; }
 
-	public enum LightType { Spot, Directional, Point }
+	public enum LightType { Point }
 	public sealed class Light : Behaviour
 	{
 		public LightType type;

@@ -19,12 +19,7 @@ namespace UnityEngine
 		internal static float time;
 	}
 
-	public enum KeyCode
-	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12
-	}
+	public enum KeyCode { None = 0, Escape = 27, F11 = 292 }
 
 	// This frame's input; Player turns what the host gave since the last frame into it.
 	public static class Input
@@ -163,12 +158,12 @@ namespace UnityEngine
 		public static Object Load(string path) { Object o; Player.resources.TryGetValue(path, out o); return o; }
 	}
 
-	// Loads from file:// urls only; the texture stands for the image file and is named after it.
+	// Loads from file:// urls only; the texture holds the image file's bytes and is named after it.
 	public sealed class WWW
 	{
 		string path;
 		public WWW(string url) { path = url.Substring("file://".Length); }
-		public Texture2D texture { get { Texture2D t = new Texture2D(0, 0); t.name = Path.GetFileName(path); return t; } }
+		public Texture2D texture { get { return new Texture2D { name = Path.GetFileName(path), data = File.ReadAllBytes(path) }; } }
 	}
 
 	public class GUIStyleState

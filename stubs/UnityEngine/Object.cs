@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !Dead(o); }
 		public override bool Equals(object o) { return this == o as Object; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Player.destroyQueue.Add(obj); }
 		public static void Destroy(Object obj, float t) { Player.timedDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
@@ -51,7 +50,6 @@ namespace UnityEngine
 		{
 			GameObject g = new GameObject(s.name);
 			g.tag = s.tag;
-			g.active = s.active;
 			map[s] = g;
 			map[s.transform] = g.transform;
 			g.transform.localScale = s.transform.localScale;
@@ -67,8 +65,8 @@ namespace UnityEngine
 			return g;
 		}
 
-		// Fields copied as Unity's serializer does: for engine types all of their state, for scripts the public and
-		// [SerializeField] fields of serializable types; arrays and lists element by element.
+		// Fields copied as Unity's serializer does: for engine types all of their state, for scripts the public fields of
+		// serializable types; arrays and lists element by element.
 		internal static void CopyFields(object dst, object src, Dictionary<Object, Object> map)
 		{
 			for (Type t = src.GetType(); t != typeof(Component) && t != typeof(object); t = t.BaseType)
@@ -79,7 +77,7 @@ namespace UnityEngine
 		internal static bool Serialized(FieldInfo f, Type owner)
 		{
 			if (f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
-			return owner.Assembly == typeof(Object).Assembly || (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType);
+			return owner.Assembly == typeof(Object).Assembly || f.IsPublic && Serializable(f.FieldType);
 		}
 
 		static bool Serializable(Type t)
@@ -109,7 +107,6 @@ namespace UnityEngine
 		internal List<Component> components = new List<Component>();
 		internal bool template, dontDestroy;
 		public string tag = "Untagged";
-		public bool active = true;
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
@@ -177,7 +174,7 @@ namespace UnityEngine
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Player.live.FindAll(g => g.tag == tag && g.active).ToArray();
+			return Player.live.FindAll(g => g.tag == tag).ToArray();
 		}
 	}
 
@@ -185,7 +182,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Light light { get { return gameObject.light; } }
@@ -205,7 +202,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool started;
 	}
 
-	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 

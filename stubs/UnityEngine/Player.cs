@@ -100,7 +100,7 @@ namespace UnityEngine
 				foreach (GameObject g in live.ToArray()) if (g.rigidbody != null) g.rigidbody.Step();
 			}
 			Time.deltaTime = dt;
-			if (Input.down && target != null && target.active)
+			if (Input.down && target != null)
 				foreach (Component c in target.components.ToArray()) if (c is MonoBehaviour) Call(c, "OnMouseDown");
 			Each("Update");
 			Each("LateUpdate");
@@ -158,12 +158,12 @@ namespace UnityEngine
 			return list;
 		}
 
-		// Start first for a script that has not started; then the method, for enabled scripts on active objects.
+		// Start first for a script that has not started; then the method, for enabled scripts.
 		static void Each(string method)
 		{
 			foreach (MonoBehaviour b in Scripts())
 			{
-				if (b.destroyed || !b.enabled || !b.gameObject.active) continue;
+				if (b.destroyed || !b.enabled) continue;
 				if (!b.started) { b.started = true; Call(b, "Start"); }
 				if (method != null) Call(b, method);
 			}
