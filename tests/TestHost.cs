@@ -58,8 +58,6 @@ public static class TestHost
 
 	public static GameObject Find(string name) { return Host.Commands.Find(name); }
 
-	public static string Click(string name) { return Do("click " + name); }
-
 	public static void Run(float seconds) { Player.Run(seconds); }
 
 	public static List<string> Labels { get { return Player.Labels; } }
