@@ -82,15 +82,16 @@ namespace Host
 		#endregion
 
 		#region Board
-		// A level scene without units: what every scene holds (Build.Common), the camera over the board, the level
-		// controllers with their HUD (its buttons at the top of the screen, where the mouse's ray passes beyond the
-		// board), a background, and a MapBlock shown from the start with Floor tiles on cells 0..width-1 x 0..depth-1.
+		// A level scene without units: what every scene holds (Build.Common), the camera over the board (far enough
+		// that the HUD and the panels in front of it lie beyond the board, where the mouse's ray meets them), the level
+		// controllers with their HUD (its buttons at the top of the screen), a background, and a MapBlock shown from
+		// the start with Floor tiles on cells 0..width-1 x 0..depth-1.
 		// `set` sets the ControllerLevel fields (hideGUI hides the score too). Returns the MapBlock, the parent for units.
 		public static Transform Board(int width, int depth, Action<ControllerLevel> set = null)
 		{
 			GameObject cam = Build.Common();
 			Transform c = cam.transform;
-			c.position = new Vector3((width - 1) / 2f, 8, (depth - 1) / 2f + 5);
+			c.position = new Vector3((width - 1) / 2f, 12, (depth - 1) / 2f + 7.5f);
 			c.eulerAngles = new Vector3(58, 180, 0);
 			cam.AddComponent<ControllerCamera>();
 			cam.AddComponent<MotionBlur>().enabled = false;

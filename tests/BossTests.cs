@@ -116,7 +116,7 @@ public class BossTests
 		Assert.True(Seen(shown, "Floor 3 6"));
 
 		// sunk past -5: the game runs at full speed again and the exit drops in
-		shown = TestHost.Do("wait 2.5", "show");
+		shown = TestHost.Do("wait 3", "show");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Seen(shown, "sound clipFinishShow") && Seen(shown, "ExitShowing(Clone)"));
 		Assert.False(Seen(shown, "Exit"));

@@ -258,6 +258,17 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ResumingByThePanelButtonLaysNoArrowOnTheCellBehindIt()
+	{
+		TestHost.Start("level_1");
+		string shown = TestHost.Do("wait 1", "click Pause", "wait 2", "click PauseResume", "wait 1", "show");
+		Assert.DoesNotContain("PanelLevelMenu", shown);
+		Assert.Contains("Arrows 5", shown);
+		Assert.DoesNotContain("ArrowLight", shown);
+		Assert.NotEqual(shown, TestHost.Do("wait 1", "show"));
+	}
+
+	[Fact]
 	public void AfterTheLastLevelTheSheepStopAtTheUfoAndTheFinishLeadsToTheMenu()
 	{
 		Assert.Contains("scene FinishGameLevel", Win("level_61", "CompletedNext"));

@@ -38,12 +38,19 @@ namespace UnityEngine
 		}
 	}
 
-	// Everything a ray can hit is the board plane y = 0.
+	// A ray meets first the object that takes the mouse (the one last pressed), where it passes through its position,
+	// as Unity's ray meets its collider; else the board plane y = 0.
 	public static class Physics
 	{
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit();
+			if (Player.pressed != null)
+			{
+				Vector3 p = Player.pressed.transform.position;
+				float d = Vector3.Dot(p - ray.origin, ray.direction);
+				if (d >= 0 && d <= distance && (ray.GetPoint(d) - p).magnitude < 0.01f) { hit.point = p; return true; }
+			}
 			float t = -ray.origin.y / ray.direction.y;
 			if (!(t >= 0 && t <= distance)) return false;
 			hit.point = ray.GetPoint(t);

@@ -30,6 +30,7 @@ namespace UnityEngine
 		static HashSet<KeyCode> nextKeys = new HashSet<KeyCode>();
 		static bool nextDown, nextUp;
 		static GameObject target, nextTarget;
+		internal static GameObject pressed; // the last object the mouse was pressed on
 		static double fixedTime;
 		static Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
 		#endregion
@@ -43,7 +44,7 @@ namespace UnityEngine
 			building = 0; loadName = null; quitPending = quitCancelled = false; Quitted = false;
 			Time.deltaTime = Time.realtimeSinceStartup = Time.time = 0; Time.frameCount = 0; Time.timeScale = 1; fixedTime = 0;
 			Input.keys.Clear(); nextKeys.Clear(); Input.down = Input.up = Input.held = nextDown = nextUp = false;
-			target = nextTarget = null; MousePosition = Vector3.zero;
+			target = nextTarget = pressed = null; MousePosition = Vector3.zero;
 			Screen.width = 800; Screen.height = 600; Screen.fullScreen = false; Screen.pending = null;
 			Application.loadedLevelName = "";
 			GUI.nextName = GUI.focused = GUI.typed = null; Labels.Clear();
@@ -84,7 +85,7 @@ namespace UnityEngine
 			Time.time += dt;
 			Input.keys = nextKeys; nextKeys = new HashSet<KeyCode>();
 			Input.down = nextDown; Input.up = nextUp; target = nextTarget;
-			if (nextDown) Input.held = true;
+			if (nextDown) { Input.held = true; pressed = nextTarget; }
 			if (nextUp) Input.held = false;
 			nextDown = nextUp = false; nextTarget = null;
 			if (Screen.pending != null)
