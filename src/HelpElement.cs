@@ -87,7 +87,7 @@ public class HelpElement : MonoBehaviour
 			if(this.alpha > 0)
 			{
 				this.alpha-=Time.deltaTime /2f;
-				if(this.alpha < 0)
+				if(this.alpha <= 0)
 				{
 					this.alpha = 0;
 					this.Show = false;

@@ -35,7 +35,7 @@ public class HelpPanel : MonoBehaviour
 			if(this.alpha > 0)
 			{
 				this.alpha-=Time.deltaTime /2f;
-				if(this.alpha < 0)
+				if(this.alpha <= 0)
 				{
 					this.alpha = 0f;
 					this.Show = false;

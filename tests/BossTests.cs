@@ -128,7 +128,7 @@ public class BossTests
 	[Fact]
 	public void HintsShowOneAfterAnotherEachEndingWhenItsArrowIsLaidGoneOrItsSheepArrives()
 	{
-		Load(7, 5, m =>
+		Action<Transform> hints = m =>
 		{
 			HelpElement[] h = new HelpElement[3];
 			for (int i = 0; i < 3; i++) { h[i] = LevelScenes.Unit<HelpElement>(null, "Hint" + i, 3, 2); h[i].arrow = h[i].transform; }
@@ -138,7 +138,8 @@ public class BossTests
 			h[1].showHelpPanel = h[1].hideHelpPanel = LevelScenes.Unit<HelpPanel>(null, "HelpText1", 0, 0);
 			h[2].endSheepIn = new Vector3(5, 0, 2);
 			new GameObject("Help").AddComponent<HelpController>().helpElements = h;
-		});
+		};
+		Load(7, 5, hints);
 		string shown = TestHost.Do("wait 0.5", "show");
 		Assert.True(Seen(shown, "Hint0") && Seen(shown, "HelpText0"));
 		Assert.False(Seen(shown, "Hint1") || Seen(shown, "Hint2") || Seen(shown, "HelpText1"));
@@ -153,6 +154,12 @@ public class BossTests
 
 		shown = TestHost.Do("wait 3", "show");
 		Assert.False(shown.Contains("Hint") || shown.Contains("HelpText"));
+
+		// answered while it still fades in, a hint fades out to nothing and hides, with its panel
+		Load(7, 5, hints);
+		shown = TestHost.Do("wait 0.3", "drag 3 2 4 2", "wait 1.5", "show");
+		Assert.True(Seen(shown, "Hint1"));
+		Assert.False(Seen(shown, "Hint0") || Seen(shown, "HelpText0"));
 	}
 
 	// How far the camera leans sideways (its z-rotation), in degrees.
