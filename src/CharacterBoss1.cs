@@ -76,6 +76,7 @@ public class CharacterBoss1 : CharacterBoss {
                         Instantiate (ControllerObjectLoad.TeleportIn, u.TransformUnit.position, new Quaternion());
                         Sound.Play (ControllerAudio.thisLink.clipsDestroyLevel);
                         UnitRemove (u);
+                        i--;
                     }
                 }
             }

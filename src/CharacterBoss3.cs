@@ -38,6 +38,7 @@ public class CharacterBoss3 : CharacterBoss {
                 Instantiate (ControllerObjectLoad.TeleportIn, u.TransformUnit.position, new Quaternion());
                 Sound.Play (ControllerAudio.thisLink.clipsDestroyLevel);
                 UnitRemove (u);
+                i--;
             }
         }
     }

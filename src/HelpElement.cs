@@ -143,7 +143,7 @@ public class HelpElement : MonoBehaviour
 		}
 		set
 		{
-			this.show = true;
+			this.show = value;
 			
 			Renderer[] rens = GetComponentsInChildren<Renderer>() as Renderer[];
 			foreach(Renderer ren in rens)

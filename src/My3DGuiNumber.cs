@@ -111,6 +111,7 @@ public class My3DGuiNumber : MonoBehaviour
 			{
 				Destroy(listNumbers[i].gameObject);
 				listNumbers[i] = null;
+				howNumber[i] = -1;
 			}
 		}
 	}

@@ -647,7 +647,7 @@ public static class Profile
     }
 
     /// <summary>
-    /// Removes the name, the star total and the four per-pack keys for packs 0 to MAX_PACK. If the
+    /// Removes the name, the star total, the score total and the four per-pack keys for packs 0 to MAX_PACK. If the
     /// deleted profile was active, the first slot that still has a name becomes active. With no
     /// named slot left, the active number stays as it was.
     /// </summary>
@@ -658,6 +658,12 @@ public static class Profile
             PlayerPrefs.DeleteKey(GetKeyName(Keys.PlayerName, nomberProfile));
 
             string key = nomberProfile + "#" + Keys.StarsAmountPlayer.ToString();
+            if(PlayerPrefs.HasKey(key))
+            {
+                PlayerPrefs.DeleteKey(key);
+            }
+
+            key = nomberProfile + "#" + Keys.ScoresAmountPlayer.ToString();
             if(PlayerPrefs.HasKey(key))
             {
                 PlayerPrefs.DeleteKey(key);

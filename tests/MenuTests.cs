@@ -103,6 +103,7 @@ public class MenuTests
 		Assert.Contains("ProfileName Bob", TestHost.Do("click Profiles", "wait 1", "click Profile2", "type Bob", "click ProfilesOk", "wait 1.5", "show"));
 		Assert.Equal(1, Profile.ActiveProfile);
 		Profile.SetStarInPack(1, 3, 1);
+		Profile.ScoresAmountPlayer = 500;
 		Assert.Contains("ProfileName Ann", TestHost.Do("click Profiles", "wait 1", "click Profile1", "type Ann", "click ProfilesOk", "wait 1.5", "show"));
 		Assert.Equal(new[] { "Ann", "Bob", "", "", "" }, Profile.GetNames());
 		Assert.Contains("ProfileName Bob", TestHost.Do("click Profiles", "wait 1", "click Profile2", "click ProfilesOk", "wait 1.5", "show"));
@@ -113,7 +114,7 @@ public class MenuTests
 		Assert.Contains("PanelProfile(Clone)", s);
 		Assert.True(Line(s, "Delete2") && Profile.PlayerIs(1));
 		s = TestHost.Do("click Delete2", "wait 1", "click DeleteYes", "wait 1", "show");
-		Assert.False(Profile.PlayerIs(1) || PlayerPrefs.HasKey("1#StarsInPack1"));
+		Assert.False(Profile.PlayerIs(1) || PlayerPrefs.HasKey("1#StarsInPack1") || PlayerPrefs.HasKey("1#ScoresAmountPlayer"));
 		Assert.Equal(0, Profile.ActiveProfile);
 		Assert.DoesNotContain("Delete1", s);
 		Assert.Contains("ProfileName Ann", TestHost.Do("click ProfilesOk", "wait 1.5", "show"));
