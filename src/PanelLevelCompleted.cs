@@ -79,21 +79,21 @@ public class PanelLevelCompleted : PanelInGame
 		this.bossState = Profile.GetAmountStarsInPack(level, pack) - this.ratingHowMuchRating;
 		this.bossStateTic.SetNumber(this.bossState);
 		level = SelectLevel.LastLevel(pack);
-		int num = 0;
-		if (level < 61)
+		int nextBossLevel = 0;
+		if (level < SelectLevel.END_LEVEL)
 		{
-			num = 61;
+			nextBossLevel = SelectLevel.END_LEVEL;
 		}
 		if (level <= 40)
 		{
-			num = 40;
+			nextBossLevel = 40;
 		}
 		if (level <= 20)
 		{
-			num = 20;
+			nextBossLevel = 20;
 		}
-		this.bossStateTo.SetNumber(SelectLevel.GetLevelCost(num));
-		if (level == 61)
+		this.bossStateTo.SetNumber(SelectLevel.GetLevelCost(nextBossLevel));
+		if (level == SelectLevel.END_LEVEL)
 		{
 			this.bossStateActive = false;
 			this.bossStateTic.Reset();
@@ -110,27 +110,27 @@ public class PanelLevelCompleted : PanelInGame
 			this.LevelRating[i].localPosition -= new Vector3(0f, 0f, 5f);
 		}
 		this.ratingHowMuchRating = 1;
-		bool flag = false;
-		int num = Mathf.RoundToInt((float)GlobalBase.instance.SheepCountFinishh / (float)GlobalBase.instance.SheepsCount * 100f);
-		int num2 = 100;
+		bool hasEnergy = false;
+		int sheepPercent = Mathf.RoundToInt((float)GlobalBase.instance.SheepCountFinishh / GlobalBase.instance.SheepsCount * 100f);
+		int energyPercent = 100;
 		if (GlobalBase.instance.EnergyPointsAmount > 0)
 		{
-			num2 = Mathf.RoundToInt((float)GlobalBase.instance.EnergyPointsAmountTake / (float)GlobalBase.instance.EnergyPointsAmount * 100f);
-			flag = true;
+			energyPercent = Mathf.RoundToInt((float)GlobalBase.instance.EnergyPointsAmountTake / GlobalBase.instance.EnergyPointsAmount * 100f);
+			hasEnergy = true;
 		}
-		int num3 = num + num2;
-		if (num3 >= 150)
+		int totalPercent = sheepPercent + energyPercent;
+		if (totalPercent >= 150)
 		{
 			this.ratingHowMuchRating = 2;
 		}
-		if (num3 == 200)
+		if (totalPercent == 200)
 		{
 			this.ratingHowMuchRating = 3;
 		}
-		this.statSheep.SetNumber(num);
-		if (flag)
+		this.statSheep.SetNumber(sheepPercent);
+		if (hasEnergy)
 		{
-			this.statEnergy.SetNumber(num2);
+			this.statEnergy.SetNumber(energyPercent);
 		}
 		else
 		{
@@ -152,10 +152,7 @@ public class PanelLevelCompleted : PanelInGame
 			if (this.ratingSowRatingTime >= 0.5f)
 			{
 				this.ratingSowRatingTime = 0f;
-				bool[] array = this.levelRatingShow;
-				int num;
-				this.ratingShowRating = (num = this.ratingShowRating) + 1;
-				array[num] = true;
+				this.levelRatingShow[this.ratingShowRating++] = true;
 			}
 		}
 		this.ShowingLevelRating();
@@ -167,7 +164,7 @@ public class PanelLevelCompleted : PanelInGame
 	{
 		if (base.GetPanelMoveY < 0.5f && ControllerScores.Scores != Mathf.RoundToInt(this.ScoreAddSlow))
 		{
-			this.ScoreAddSlow = Mathf.Lerp(this.ScoreAddSlow, (float)ControllerScores.Scores, ControllerGamePause.deltaTime * 4f);
+			this.ScoreAddSlow = Mathf.Lerp(this.ScoreAddSlow, ControllerScores.Scores, ControllerGamePause.deltaTime * 4f);
 			this.scoreLine.SetNumber(Mathf.RoundToInt(this.ScoreAddSlow));
 			ControllerTime.DecSecond();
 		}
@@ -202,20 +199,18 @@ public class PanelLevelCompleted : PanelInGame
 		{
 			if (this.levelRatingShow[i])
 			{
-				Vector3 localPosition = this.LevelRating[i].localPosition;
-				if (localPosition.z < this.positionToZ[i])
+				if (this.LevelRating[i].localPosition.z < this.positionToZ[i])
 				{
 					if (!this.LevelRating[i].renderer.enabled)
 					{
 						this.LevelRating[i].renderer.enabled = true;
 					}
 					this.LevelRating[i].localPosition += new Vector3(0f, 0f, 30f * ControllerGamePause.deltaTime);
-					Vector3 localPosition2 = this.LevelRating[i].localPosition;
-					if (localPosition2.z > this.positionToZ[i])
+					if (this.LevelRating[i].localPosition.z > this.positionToZ[i])
 					{
 						if (this.bossStateActive)
 						{
-							this.bossStateTic.SetNumber(this.bossState = this.bossState + 1);
+							this.bossStateTic.SetNumber(++this.bossState);
 						}
 						Sound.Play(ControllerAudio.thisLink.clipRating, 0f);
 						this.Shaking = true;

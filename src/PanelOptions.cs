@@ -32,20 +32,18 @@ public class PanelOptions : Panel
 
 	private void ClickVollumeSound(object obj)
 	{
-		float scrollLevel = ((PanelButtonScroll)obj).GetScrollLevel;
-		Sound.SetVolume = scrollLevel;
+		Sound.SetVolume = ((PanelButtonScroll)obj).GetScrollLevel;
 	}
 
 	private void ClickVollumeMusic(object obj)
 	{
-		float scrollLevel = ((PanelButtonScroll)obj).GetScrollLevel;
-		Music.SetVolume = scrollLevel;
+		Music.SetVolume = ((PanelButtonScroll)obj).GetScrollLevel;
 	}
 
 	private void UpdateVolume()
 	{
-		((PanelButtonScroll)this.listButtoms[2]).SetScrollLevel = (float)Profile.Settings.VolumeMusic;
-		((PanelButtonScroll)this.listButtoms[3]).SetScrollLevel = (float)Profile.Settings.VolumeSound;
+		((PanelButtonScroll)this.listButtoms[2]).SetScrollLevel = Profile.Settings.VolumeMusic;
+		((PanelButtonScroll)this.listButtoms[3]).SetScrollLevel = Profile.Settings.VolumeSound;
 	}
 
 	private void UpdateResolution()
@@ -88,12 +86,12 @@ public class PanelOptions : Panel
 
 	private void ClickResolution(object obj)
 	{
-		int iD = ((PanelButton)obj).ID;
-		if (iD == 0 && this.resolutionID - 1 >= 0)
+		int id = ((PanelButton)obj).ID;
+		if (id == 0 && this.resolutionID - 1 >= 0)
 		{
 			this.resolutionID--;
 		}
-		if (iD == 1 && this.resolutionID + 1 < this.listResolutions.Length)
+		if (id == 1 && this.resolutionID + 1 < this.listResolutions.Length)
 		{
 			this.resolutionID++;
 		}
@@ -104,8 +102,7 @@ public class PanelOptions : Panel
 	{
 		int width = this.listResolutions[this.resolutionID].width;
 		int height = this.listResolutions[this.resolutionID].height;
-		bool flag = this.fullScreen;
-		if (width != Display.Width || height != Display.Height || flag != Screen.fullScreen)
+		if (width != Display.Width || height != Display.Height || this.fullScreen != Screen.fullScreen)
 		{
 			Display.SetResolution(width, height, this.fullScreen);
 		}

@@ -29,8 +29,7 @@ public class PanelProfile : Panel
 		this.listButtoms[9].Click_Buttom += new MyEventHandler(this.ClickButtomRemove);
 		this.listButtoms[10].Click_Buttom += new MyEventHandler(this.Exit);
 		float width = Display.GetRectForResolutuion(this.panelElement[5].transform.position, 3.2f, 18f).width;
-		float num = width / 15f;
-		this.guiStyle.fontSize = Mathf.RoundToInt(num);
+		this.guiStyle.fontSize = Mathf.RoundToInt(width / 15f);
 		this.names = Profile.GetNames();
 		this.ShowTicProf(Profile.ActiveProfile);
 		this.UpdateNameMat();
@@ -44,12 +43,12 @@ public class PanelProfile : Panel
 		{
 			this.namesPos[i] = Display.GetRectForResolutuion(this.panelElement[5 + i].transform.position, 3.2f, 18f);
 		}
-		int num = 0;
+		int namedProfiles = 0;
 		for (int j = 0; j < 5; j++)
 		{
 			if (this.names[j] != string.Empty)
 			{
-				num++;
+				namedProfiles++;
 				this.listButtoms[5 + j].blocked = false;
 			}
 			else
@@ -57,7 +56,7 @@ public class PanelProfile : Panel
 				this.listButtoms[5 + j].blocked = true;
 			}
 		}
-		if (num <= 1)
+		if (namedProfiles <= 1)
 		{
 			for (int k = 0; k < 5; k++)
 			{
