@@ -191,7 +191,7 @@ public class ArrowPlayer : MonoBehaviour, IUnit, IUnitAction {
 	}//ArrowRemove
 
 	static void ArrowRotate(ArrowPlayer arrow){
-		arrow.ArrowTo = (int)arrow.ArrowTo < 3 ? arrow.ArrowTo = arrow.ArrowTo + 1 : arrow.ArrowTo = MoveTo.up;
+		arrow.ArrowTo = arrow.ArrowTo < MoveTo.left ? arrow.ArrowTo + 1 : MoveTo.up;
 	}//ArrowRotate
 	
 	static void ArrowRotateTo(){

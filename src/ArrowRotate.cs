@@ -34,7 +34,7 @@ public class ArrowRotate : MonoBehaviour, IUnit, IUnitAction, IUnitMapShow {
 			
 			if(time > 3){
 				time = 0;
-				arrowTo = (int)arrowTo < 3 ? arrowTo = arrowTo + 1 : arrowTo = MoveTo.up;
+				arrowTo = arrowTo < MoveTo.left ? arrowTo + 1 : MoveTo.up;
 			}
 			
 			toAngle = 0;

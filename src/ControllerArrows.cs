@@ -28,7 +28,7 @@ public class ControllerArrows : MonoBehaviour
 	void Start ()
 	{
 		// Запись количество доступных стрелок
-		my3DGuiNumberArrow.SetNumber(5);
+		my3DGuiNumberArrow.SetNumber(ArrowPlayer.ARROW_MAX);
 		
 		// Если уровень с бесконечными стрелами, скрываем
 		if(ControllerLevel.thisLink.arrowInfinitely){
@@ -65,7 +65,7 @@ public class ControllerArrows : MonoBehaviour
 	{
 		if(!ControllerLevel.thisLink.arrowInfinitely){
 			// Если_стрелок_нету
-			if(ArrowPlayer.ArrowCost == 5){
+			if(ArrowPlayer.ArrowCost == ArrowPlayer.ARROW_MAX){
 				// Начинаем мигать
 				if(!arrowAlphaS){
 					arrowAlpha -= Time.deltaTime;

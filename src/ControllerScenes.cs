@@ -206,7 +206,7 @@ public class ControllerScenes : MonoBehaviour
 			int noml = Scenes.GetNomberLevel(Application.loadedLevelName) + 1;
 			
 			// Если_это_последний_уровень_ставлю_последний_подфайл!
-			if(noml > 61){
+			if(noml > SelectLevel.END_LEVEL){
 				Loading.Level = Scenes.FinishGameLevel;
 			
 			}else if(Scenes.LEVELDEMO != 0 && noml > Scenes.LEVELDEMO){

@@ -83,7 +83,7 @@ public class PanelsController : MonoBehaviour
 		if (!this.activate && this.timeToShowPanel > 0)
 		{
 			this.timeToShowPanelSheepsOver += ControllerGamePause.deltaTime;
-			if (this.timeToShowPanelSheepsOver >= 0.8f)
+			if (this.timeToShowPanelSheepsOver >= TIME_TO_SHOW)
 			{
 				if (this.timeToShowPanel == 1)
 				{

@@ -347,7 +347,7 @@ public static class Profile
     /// </summary>
     public static void SetLevelOpenInPack(int level, bool flag, int nomberPack)
     {
-        if (level <= 61)
+        if (level <= SelectLevel.END_LEVEL)
         {
 
             string key = ActiveProfile.ToString() + "#" + Keys.LevelOpenInPack.ToString() + nomberPack;
