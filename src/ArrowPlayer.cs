@@ -216,20 +216,20 @@ public class ArrowPlayer : MonoBehaviour, IUnit, IUnitAction {
 	}//ArrowRotateTo
 	
 	static void ArrowAdd(int x, int z){
-		bool otherError = false;
+		bool canAdd = false;
 		
 		if(!ControllerLevel.thisLink.arrowInfinitely){
 			if(ArrowCost < ARROW_MAX){
-				otherError = true;
+				canAdd = true;
 			}else{
 				Sound.Play(ControllerAudio.thisLink.clipArrowEnd);//箭头箭头限制声音
 			}
 		}else{
-			otherError = true;
+			canAdd = true;
 		}
 		
 		
-		if(otherError){
+		if(canAdd){
 			if(MapFloor.FloorIs(x,z)){
 				if(Map.instance.Data(x,z) == null){
 					GameObject go = (GameObject)Instantiate(ControllerObjectLoad.ArrowLight);

@@ -6,8 +6,7 @@ public class CharacterEnemy1 : Character {
     void Start () {
         Speed = 0.7f;
         StartCharacter ();   
-        UnitTag[] u = new UnitTag[]{UnitTag.ArrowPlayer, UnitTag.ArrowTo1, UnitTag.ArrowTo2, UnitTag.ArrowTo4, UnitTag.ArrowRotate, UnitTag.TeleportOne};
-        AddReactionUnit = u;
+        AddReactionUnit = new UnitTag[]{UnitTag.ArrowPlayer, UnitTag.ArrowTo1, UnitTag.ArrowTo2, UnitTag.ArrowTo4, UnitTag.ArrowRotate, UnitTag.TeleportOne};
     }
 
     void FixedUpdate () {

@@ -7,8 +7,7 @@ public class CharacterEnemy2 : Character {
 	void Start(){
         Speed = 1;
         StartCharacter ();
-        UnitTag[] u = new UnitTag[]{UnitTag.ArrowPlayer};
-        AddReactionUnit = u;
+        AddReactionUnit = new UnitTag[]{UnitTag.ArrowPlayer};
     }
 
     void FixedUpdate () {
@@ -44,15 +43,15 @@ public class CharacterEnemy2 : Character {
         if (!inDrop && !MapFence.FenceIs (RetX, RetZ, Direction)) {
             MapFloor.FloorTurn (this);
         }
-        bool b = MapFloor.FloorIs (RetX, RetZ);
-        if (b) {
-            b = MapFence.FenceIsTurn (this);
+        bool canGo = MapFloor.FloorIs (RetX, RetZ);
+        if (canGo) {
+            canGo = MapFence.FenceIsTurn (this);
             if (!inDrop && !MapFence.FenceIs (RetX, RetZ, Direction)) {
-                b = MapFloor.FloorTurn (this);
+                canGo = MapFloor.FloorTurn (this);
             }
         }
         inDrop = false;
-        return b;
+        return canGo;
     }
     
     protected override void DropingTurn () {                 

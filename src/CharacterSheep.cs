@@ -21,9 +21,8 @@ public class CharacterSheep : Character {
 	void Start () {
 		Speed = SPEED;
 		StartCharacter ();
-		UnitTag[] u = new UnitTag[]{UnitTag.ArrowPlayer, UnitTag.ArrowRotate, UnitTag.ArrowTo1, UnitTag.ArrowTo2, UnitTag.ArrowTo4, UnitTag.TeleportOne, UnitTag.TeleportExitLevel,
+		AddReactionUnit = new UnitTag[]{UnitTag.ArrowPlayer, UnitTag.ArrowRotate, UnitTag.ArrowTo1, UnitTag.ArrowTo2, UnitTag.ArrowTo4, UnitTag.TeleportOne, UnitTag.TeleportExitLevel,
 			UnitTag.TransformButSheep, UnitTag.ChickPoint, UnitTag.FastMove, UnitTag.Blaster, UnitTag.ExitFromUFO};
-		AddReactionUnit = u;
 	}
 
 	void FixedUpdate () {

@@ -22,10 +22,10 @@ public class ChickPointBase : MonoBehaviour {
 		listFinishPoints = GetComponentsInChildren<ChickPointList>();
 		//寻找最大数据
 		foreach(ChickPointList cpl in listFinishPoints){
-			int objectCount = int.Parse(cpl.name);
+			int pointNumber = int.Parse(cpl.name);
 			
-			if(objectCount > countFinishPoints){
-				countFinishPoints = objectCount;
+			if(pointNumber > countFinishPoints){
+				countFinishPoints = pointNumber;
 			}//if
 		}
 		

@@ -163,12 +163,12 @@ public static class Display
     /// </summary>
     public static void UpdateFOV()
     {
-        float res = (Aspect - ASPECT_MIN) / (ASPECT_MAX - ASPECT_MIN);
+        float t = (Aspect - ASPECT_MIN) / (ASPECT_MAX - ASPECT_MIN);
 
         const float FOV_MIN = 9.6f;
         const float FOV_MAX = 13.6f;
 
-        float fow = Mathf.Lerp(FOV_MAX, FOV_MIN, res); 
+        float fow = Mathf.Lerp(FOV_MAX, FOV_MIN, t); 
 
         Camera.mainCamera.fov = fow;
     }

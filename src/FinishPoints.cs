@@ -15,7 +15,7 @@ public class FinishPoints : MonoBehaviour {
 	
 	List<Transform> listPoints;
 	bool action;
-	FinishPointsBase teleortExitLevel;
+	FinishPointsBase finishPointsBase;
 	
 	Transform _transform;
 	
@@ -25,7 +25,7 @@ public class FinishPoints : MonoBehaviour {
 	
 	void Start() {
 		_transform = transform;
-		teleortExitLevel = _transform.parent.GetComponent<FinishPointsBase>();
+		finishPointsBase = _transform.parent.GetComponent<FinishPointsBase>();
 		Transform[] points = GetComponentsInChildren<Transform>();
 		foreach(Transform point in points) {
 			if (point != _transform) {
@@ -71,7 +71,7 @@ public class FinishPoints : MonoBehaviour {
 			FinishPointsBase.startNumberPoint++;
 			FinishPointsBase.searchToShowPoint = true;
 			
-			if (shoeExitTeleort) teleortExitLevel.teleport.PlayFX();
+			if (shoeExitTeleort) finishPointsBase.teleport.PlayFX();
 			if (shoeExitTeleorts.Length >= 1) {
 				foreach(TeleportExitLevel _te in shoeExitTeleorts) {
 					_te.PlayFX();

@@ -132,13 +132,13 @@ public class GlobalBase : MonoBehaviour
     /// Iterating a Transform visits only its direct children. The transform's own renderer and
     /// deeper descendants keep their state, and children without a renderer are skipped.
     /// </summary>
-    public static void ShowObject(Transform trans, bool flag)
+    public static void ShowObject(Transform trans, bool show)
     {
         foreach (Transform child in trans)
         {
             if (child.renderer != null)
             {
-                child.renderer.enabled = flag;
+                child.renderer.enabled = show;
             }
         }
     }

@@ -145,7 +145,7 @@ public class HelpElement : MonoBehaviour
 		{
 			this.show = value;
 			
-			Renderer[] rens = GetComponentsInChildren<Renderer>() as Renderer[];
+			Renderer[] rens = GetComponentsInChildren<Renderer>();
 			foreach(Renderer ren in rens)
 			{
 				ren.enabled = value;

@@ -49,7 +49,7 @@ public class HelpPanel : MonoBehaviour
 	{
 		set
 		{
-			Renderer[] rens = GetComponentsInChildren<Renderer>() as Renderer[];
+			Renderer[] rens = GetComponentsInChildren<Renderer>();
 			foreach(Renderer ren in rens)
 			{
 				ren.material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, value));
@@ -74,7 +74,7 @@ public class HelpPanel : MonoBehaviour
 	{
 		set
 		{
-			Renderer[] rens = GetComponentsInChildren<Renderer>() as Renderer[];
+			Renderer[] rens = GetComponentsInChildren<Renderer>();
 			foreach(Renderer ren in rens)
 			{
 				ren.enabled = value;

@@ -46,7 +46,7 @@ public class Map : MonoBehaviour
 
 	public IUnit Data(int x, int z)
 	{
-		Vector3 key = new Vector3((float)x, 0f, (float)z);
+		Vector3 key = new Vector3(x, 0f, z);
 		if (this.data.ContainsKey(key))
 		{
 			return this.data[key];
@@ -56,7 +56,7 @@ public class Map : MonoBehaviour
 
 	public void AddData(int x, int z, IUnit dataMap)
 	{
-		Vector3 key = new Vector3((float)x, 0f, (float)z);
+		Vector3 key = new Vector3(x, 0f, z);
 		if (!this.data.ContainsKey(key))
 		{
 			this.data.Add(key, dataMap);
@@ -65,7 +65,7 @@ public class Map : MonoBehaviour
 
 	public void DelData(int x, int z)
 	{
-		Vector3 key = new Vector3((float)x, 0f, (float)z);
+		Vector3 key = new Vector3(x, 0f, z);
 		if (this.data.ContainsKey(key))
 		{
 			this.data.Remove(key);

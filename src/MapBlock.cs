@@ -142,7 +142,7 @@ public class MapBlock : MonoBehaviour  {
 		bool emptyLayer = true;
 		//list扫描
 		for(int i = 0; i < listShow.Count; i++){
-			bool noRemoveShowList = false;//不移除显示列表
+			bool removeFromShowList = false;//从显示列表移除
 			
 			IUnitMapShow show = listShow[i];
 			
@@ -179,7 +179,7 @@ public class MapBlock : MonoBehaviour  {
 						
 						show.UnitActive = true;
 						if(!show.NoRemoveShowList){
-							noRemoveShowList = true;
+							removeFromShowList = true;
 						}
 					}
 				
@@ -205,7 +205,7 @@ public class MapBlock : MonoBehaviour  {
 				}//if Less
 			}//if layer
 			
-			if(noRemoveShowList){
+			if(removeFromShowList){
 				listShow.RemoveAt(i);//把处理完毕的元素，从列表中移除
 			}
 		}//for

@@ -44,11 +44,11 @@ public class Nomber3D : MonoBehaviour
 	{
 		// At 70 degrees per second, with angleY starting at 0, the popup lasts about 1.3 seconds
 		// and rises about 2.6 units.
-		float size = Time.deltaTime*70;
-		angleY += size;
+		float angleStep = Time.deltaTime*70;
+		angleY += angleStep;
 		
 		_transform.position += new Vector3(0, Time.deltaTime*2, 0);
-		_transform.Rotate(new Vector3(0, 0, size));
+		_transform.Rotate(new Vector3(0, 0, angleStep));
 		
 		if(angleY > 90) Destroy(gameObject);
 	}

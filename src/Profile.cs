@@ -505,16 +505,16 @@ public static class Profile
         string value = PlayerPrefs.GetString(key);//строка счёта
 
         string scoresLevel = string.Empty;
-        int a = 0;
+        int separatorsSeen = 0;
 
         for (int i = 0; i < value.Length; i++)
         {
             if (value.Substring(i, 1) == "s")
             {
-                a++;
+                separatorsSeen++;
             }
 
-            if (a == nomberLevel)
+            if (separatorsSeen == nomberLevel)
             {
                 for (int s = 1; true; s++)
                 {

@@ -59,21 +59,21 @@ public static class Scenes
 			string nomber = string.Empty;
 			
 			
-			int curM = Scenes.GetNomberLevel(Application.loadedLevelName);
+			int level = Scenes.GetNomberLevel(Application.loadedLevelName);
 			
-			if(curM >= 100)
+			if(level >= 100)
 			{
-				nomber = string.Empty + curM;
+				nomber = string.Empty + level;
 			}
 			
-			if(curM < 100)
+			if(level < 100)
 			{
-				nomber = "0" + curM;
+				nomber = "0" + level;
 			}
 			
-			if(curM < 10)
+			if(level < 10)
 			{
-				nomber = "00" + curM;
+				nomber = "00" + level;
 			}
 			
 			return nomber;

@@ -312,21 +312,20 @@ public class SelectLevel : MonoBehaviour
 	void SetNomberLevel(int level)
 	{
 		string nomber = string.Empty;
-		int curM = level;
 		
-		if(curM >= 100)
+		if(level >= 100)
 		{
-			nomber = string.Empty + curM;
+			nomber = string.Empty + level;
 		}
 		
-		if(curM < 100)
+		if(level < 100)
 		{
-			nomber = "0" + curM;
+			nomber = "0" + level;
 		}
 		
-		if(curM < 10)
+		if(level < 10)
 		{
-			nomber = "00" + curM;
+			nomber = "00" + level;
 		}
 		
 		this.cifNomberLevel.SetNumber(nomber);
